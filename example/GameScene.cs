@@ -66,9 +66,9 @@ public class GameScene
 				typeof(BoxCollider2D));
 		SetBox(theClickField, 2.5f, 4.0f, 8.0f, 11.0f);
 		Transform theSlider = Make("ClickFieldSlider", theClickField.transform, 0.0f, 0.0f, 1.0f).transform;
-		MakeClickField("ClickFieldU", theClickField.transform, 2.5f, 4.5f, 6.0f, 10.0f);
-		MakeClickField("ClickFieldL", theSlider, -1.0f, -1.0f, 1.0f, 1.0f);
-		MakeClickField("ClickFieldR", theSlider, 3.0f, -1.0f, 1.0f, 1.0f);
+		MakeClickField("ClickFieldU", theClickField.transform, 2.5f, 4.5f, 1.0f, 6.0f, 10.0f);
+		MakeClickField("ClickFieldL", theSlider, -1.0f, -1.0f, 0.0f, 1.0f, 1.0f);
+		MakeClickField("ClickFieldR", theSlider, 3.0f, -1.0f, 0.0f, 1.0f, 1.0f);
 
 		/* the field, its blocks made from a prefab outside the scene */
 		GameObject theField = Make("GameField", theScene, typeof(SpriteRenderer), typeof(GameFieldController),
@@ -135,7 +135,8 @@ public class GameScene
 					() => theHelp.MovePage(thePage), -1);
 		}
 		theHelp.itsCloseButton = MakeButton("Close", itsHelpContents.transform, theHelp.CloseHelp, -1);
-		itsPageMark = Make("PageMark", itsHelpContents.transform, typeof(Image), typeof(PageMarkSetup)).transform;
+		itsPageMark = Make("PageMark", itsHelpContents.transform, -1.5f * 60.0f, -200.0f + 1.0f, 0.0f, typeof(Image),
+				typeof(PageMarkSetup)).transform;
 		theHelp.itsDisplayText = itsHelpText;
 		theHelp.itsPageMark = itsPageMark;
 		itsHelpContents.SetActive(false);
@@ -211,11 +212,12 @@ public class GameScene
 	}
 
 	/// <summary>
-	/// a click field centred on its place
+	/// a click field centred on its place, behind the manager's collider
 	/// </summary>
-	void MakeClickField(string theName, Transform theParent, float theX, float theY, float theWidth, float theHeight)
+	void MakeClickField(string theName, Transform theParent, float theX, float theY, float theZ, float theWidth,
+			float theHeight)
 	{
-		GameObject theObject = Make(theName, theParent, theX, theY, 0.0f, typeof(ClickFieldAction),
+		GameObject theObject = Make(theName, theParent, theX, theY, theZ, typeof(ClickFieldAction),
 				typeof(MouseClickReceiver), typeof(BoxCollider2D));
 
 		SetBox(theObject, 0.0f, 0.0f, theWidth, theHeight);
