@@ -32,13 +32,7 @@ namespace UnityEngine
 		public Rect rect;
 
 		public static Sprite Create(Texture2D theTexture, Rect theRect, Vector2 thePivot, float thePixelsPerUnit,
-				uint theExtrude, SpriteMeshType theMeshType, Vector4 theBorder)
-		{
-			return new Sprite { texture = theTexture, rect = theRect };
-		}
-
-		public static Sprite Create(Texture2D theTexture, Rect theRect, Vector2 thePivot, float thePixelsPerUnit,
-				uint theExtrude, SpriteMeshType theMeshType)
+				uint theExtrude, SpriteMeshType theMeshType, Vector4 theBorder = default(Vector4))
 		{
 			return new Sprite { texture = theTexture, rect = theRect };
 		}
