@@ -36,8 +36,7 @@ public class Game : IDisposable
 		Console.SetOut(itsOutput);
 		itsPlayer = new Player();
 		UnityEngine.Random.InitState(theSeed);
-		itsPlayer.Settle();
-		itsScreen = itsPlayer.Screen();
+		Settle();
 	}
 
 	/// <summary>
@@ -46,6 +45,14 @@ public class Game : IDisposable
 	public void Restart()
 	{
 		itsPlayer = new Player();
+		Settle();
+	}
+
+	/// <summary>
+	/// runs the game until it settles and reads the screen
+	/// </summary>
+	public void Settle()
+	{
 		itsPlayer.Settle();
 		itsScreen = itsPlayer.Screen();
 	}

@@ -145,8 +145,7 @@ public class RuleTests
 			theScore.CountRemove(4);
 		}
 		theScore.GameEnd();
-		theGame.itsPlayer.Settle();
-		theGame.itsScreen = theGame.itsPlayer.Screen();
+		theGame.Settle();
 	}
 
 	static ScoreManager Manager(Game theGame)
