@@ -22,6 +22,16 @@ public class JobTests
 				theGame.Field[0 .. 7]);
 		Assert.All(theGame.Field[7 .. 10], theRow => Assert.DoesNotContain(".", theRow));
 		Assert.Matches(@"^\^[A-Z]{3}\.\.\.\^$", theGame.Field[10]);
+
+		/* the deal's last three blocks take any colour that their left and lower neighbours leave, yellow as often as the rest */
+		string theDealt = "";
+		for(int theDeal = 0; theDeal < 30; theDeal ++)
+		{
+			theGame.Do("key Cancel");
+			theGame.Do("key Submit");
+			theDealt += theGame.Field[7][4 .. 7];
+		}
+		Assert.All("BRWKY".ToCharArray(), theColor => Assert.InRange(theDealt.Split(theColor).Length - 1, 9, 90));
 	}
 
 	[Fact]

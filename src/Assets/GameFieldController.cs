@@ -167,7 +167,7 @@ public class GameFieldController : MonoBehaviour
 			if(x == y)
 			{
 				j = Random.Range(0, 4);
-				if(j == x) j += 1;
+				if(x <= j) j += 1;
 			}
 			else
 			{
@@ -179,8 +179,8 @@ public class GameFieldController : MonoBehaviour
 					x = x0;
 					y = y0;
 				}
-				if(j == x) j += 1;
-				if(j == y) j += 1;
+				if(x <= j) j += 1;
+				if(y <= j) j += 1;
 			}
 			
 			itsRandomTable[i] = j;
