@@ -12,7 +12,8 @@ namespace UnityEngine
 		/// folder of the user's data
 		/// </summary>
 		static string itsDataPath = Path.Combine(Environment.GetFolderPath(
-				Environment.SpecialFolder.LocalApplicationData), "unity3d", "BlockPuzzle");
+				Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d",
+				"BlockPuzzle");
 
 		/// <summary>
 		/// folder of the user's data, made when missing; the host or a test may point it elsewhere
