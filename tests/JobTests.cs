@@ -23,7 +23,7 @@ public class JobTests
 		Assert.All(theGame.Field[7 .. 10], theRow => Assert.DoesNotContain(".", theRow));
 		Assert.Matches(@"^\^[A-Z]{3}\.\.\.\^$", theGame.Field[10]);
 
-		/* the deal's last three blocks take any colour that their left and lower neighbours leave, yellow as often as the rest */
+		/* the deal's last three blocks take any colour that their left and lower neighbours leave: each comes at least half its share */
 		string theDealt = "";
 		for(int theDeal = 0; theDeal < 30; theDeal ++)
 		{
