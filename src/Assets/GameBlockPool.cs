@@ -23,7 +23,7 @@ public class GameBlockPool : MonoBehaviour
 		
 		for(int i=0; i<64; i++)
 		{
-			theObject = (GameObject)Instantiate(itsBlockPrefab);
+			theObject = Instantiate(itsBlockPrefab);
 			theObject.name = "GameBlock" + (i.ToString("D2"));
 			theController = theObject.GetComponent<GameBlockController>();
 			theController.transform.parent = theParent;

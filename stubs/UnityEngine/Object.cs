@@ -44,11 +44,11 @@ namespace UnityEngine
 		/// <summary>
 		/// an active deep copy of a game object, with its components and children
 		/// </summary>
-		public static Object Instantiate(Object theOriginal)
+		public static T Instantiate<T>(T theOriginal) where T : Object
 		{
-			GameObject theCopy = ((GameObject)theOriginal).Copy(null);
+			GameObject theCopy = ((GameObject)(Object)theOriginal).Copy(null);
 			theCopy.SetActive(true);
-			return theCopy;
+			return (T)(Object)theCopy;
 		}
 	};
 
