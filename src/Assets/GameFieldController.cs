@@ -471,21 +471,21 @@ public class GameFieldController : MonoBehaviour
 	//----------------------------------------------------------
 	void LiftUpEndTest()
 	{
-		int	theF = 0;
+		int	theFreeCount = 0;
 		
 		for(int i=66;
 				i<72;
 				i++)
 		{
-			if(itsBlocks[i]) theF = 0;
+			if(itsBlocks[i]) theFreeCount = 0;
 			else
 			{
-				theF++;
-				if(3 <= theF) break;
+				theFreeCount++;
+				if(3 <= theFreeCount) break;
 			}
 		}
 		
-		if(theF < 3)
+		if(theFreeCount < 3)
 		{
 			itsScoreManager.GameEnd();
 			itsMasterController.GameDeadEnd();
