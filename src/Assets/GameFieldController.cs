@@ -147,7 +147,7 @@ public class GameFieldController : MonoBehaviour
 		int	i;
 		int	j;
 		int	x, x0;
-		int	y, y0;
+		int	y;
 		
 		for(i=0; i<15; i++)
 		{
@@ -174,10 +174,9 @@ public class GameFieldController : MonoBehaviour
 				j = Random.Range(0, 3);
 				if(y < x)
 				{
-					x0 = y;
-					y0 = x;
-					x = x0;
-					y = y0;
+					x0 = x;
+					x = y;
+					y = x0;
 				}
 				if(x <= j) j += 1;
 				if(y <= j) j += 1;
