@@ -72,7 +72,8 @@ public class GameBlockController : MonoBehaviour
 	
 	//----------------------------------------------------------
 	void SetSprite(int theIndex)
-	{		itsBlockRenderer.sprite = itsSprites[theIndex];
+	{
+		itsBlockRenderer.sprite = itsSprites[theIndex];
 		itsBlockRenderer.size = itsBlockSize;
 	}
 	
